@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Drives the HUD and end screens from Globals.GameStarted: 0 title, 1 playing, 2 game over, 3
@@ -44,9 +43,9 @@ public class InGameManager : MonoBehaviour
 	public void Update()
 	{
 		// The score labels are rebuilt every frame, so they always show the live Globals.Score.
-		Score.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Distance: ", Globals.Score.ToString()), "%");
-		FinalScore.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Distance: ", Globals.Score.ToString()), "%");
-		BestScore.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Best Distance: ", PlayerPrefs.GetInt("BestScore").ToString()), "%");
+		Score.text = "Distance: " + Globals.Score + "%";
+		FinalScore.text = "Distance: " + Globals.Score + "%";
+		BestScore.text = "Best Distance: " + PlayerPrefs.GetInt("BestScore") + "%";
 
 		if(Globals.GameStarted == 1)
 		{
