@@ -40,7 +40,7 @@ public class ZombieControls : MonoBehaviour
 			bounce.y = 0;
 			gameObject.GetComponent<Rigidbody2D>().velocity = bounce;
 			if(Globals.GameStarted != 3)
-				gameObject.GetComponent<Rigidbody2D>().AddForce(transform.up * (float)JumpPower);
+				gameObject.GetComponent<Rigidbody2D>().AddForce(transform.up * JumpPower);
 			// The camera's y follows the height of the last ground touched, plus 2.
 			CamPos = thing.gameObject.transform.position;
 			GetComponent<AudioSource>().Play();
